@@ -15,7 +15,6 @@ namespace Autodesk.Revit.DB
   {
     public ElementId(int id) { IntegerValue = id; }
     public int IntegerValue { get; }
-    public override string ToString() { return IntegerValue.ToString(); }
   }
 
   public class ElementSet
@@ -163,7 +162,7 @@ namespace Autodesk.Revit.DB
 
     public IList<Element> ToElements()
     {
-      return mDocument.mElements.Where(e => mClass == null || e.GetType() == mClass).ToList();
+      return mDocument.mElements.Where(e => e.GetType() == mClass).ToList();
     }
   }
 
