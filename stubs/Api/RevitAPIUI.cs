@@ -34,11 +34,8 @@ namespace Autodesk.Revit.UI
     public UIApplication(Document document, ViewType activeViewType, IEnumerable<XYZ> picks)
     {
       ActiveUIDocument = new UIDocument(this, document, new View(activeViewType), picks);
-      lock (sMainWindows)
-      {
-        MainWindowHandle = new IntPtr(sMainWindows.Count + 1);
-        sMainWindows.Add(MainWindowHandle, this);
-      }
+      MainWindowHandle = new IntPtr(sMainWindows.Count + 1);
+      sMainWindows.Add(MainWindowHandle, this);
     }
 
     public UIDocument ActiveUIDocument { get; }
@@ -49,11 +46,8 @@ namespace Autodesk.Revit.UI
     internal static bool PostMessage(IntPtr hWnd, uint msg, uint wParam)
     {
       UIApplication app;
-      lock (sMainWindows)
-      {
-        if (!sMainWindows.TryGetValue(hWnd, out app))
-          return false;
-      }
+      if (!sMainWindows.TryGetValue(hWnd, out app))
+        return false;
       if (msg == WM_KEYDOWN)
         app.mPostedKeys.Add(wParam);
       return true;
