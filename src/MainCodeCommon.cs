@@ -409,6 +409,7 @@ namespace AlviVex
               if (insertItem != null)
               {
                 mInsertNames.Add(insertItem.mName);
+                mDefaultInsertNames.Add(insertItem.mName);
               }
             }
           }
@@ -440,7 +441,7 @@ namespace AlviVex
         if (strOption1.Equals("")) { MessageBox.Show("No Rotation specified", "Random Insert", MessageBoxButtons.OK, MessageBoxIcon.Exclamation); return false; }
         mRotation = 0;
         try { mRotation = Convert.ToDouble(strOption1); }
-        catch { mRotation = 0; }
+        catch { MessageBox.Show("Invalid Rotation specified", "Random Insert", MessageBoxButtons.OK, MessageBoxIcon.Exclamation); return false; }
         mRotation = UnitUtils.ConvertToInternalUnits(mRotation, DisplayUnitType.DUT_DECIMAL_DEGREES);
         Properties.Settings.Default.Rotation = mRotation;
       }

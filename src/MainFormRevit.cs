@@ -269,6 +269,7 @@ namespace AlviVex
 
                     //fill the rectangle that will contain the text
                     e.Graphics.FillRectangle(theBrush, theStringRectangle);
+                    theBrush.Dispose();
                 }
             }
 
@@ -411,6 +412,7 @@ namespace AlviVex
 
             //show the dialog
             theHelpForm.ShowDialog();
+            theHelpForm.Dispose();
         }
 
         protected override void Dispose(bool disposing)
