@@ -71,14 +71,14 @@ namespace AlviVex
     ToolTip mToolTipOptionsGroupBox = new ToolTip();
     ToolTip mToolTipExpandTree = new ToolTip();
     ToolTip mToolTipCollapseTree = new ToolTip();
-    ToolTip mToolTopScaleTextBox = new ToolTip();
-    ToolTip mToolTopRotationTextBox = new ToolTip();
-    ToolTip mToolTopScaleRandomCheckBox = new ToolTip();
-    ToolTip mToolTopRotationRandomCheckBox = new ToolTip();
-    ToolTip mToolTopScaleMinTextBox = new ToolTip();
-    ToolTip mToolTopmcaleMaxTextBox = new ToolTip();
-    ToolTip mToolTopHorizontalCheckBox = new ToolTip();
-    ToolTip mToolTopVerticalCheckBox = new ToolTip();
+    ToolTip mToolTipScaleTextBox = new ToolTip();
+    ToolTip mToolTipRotationTextBox = new ToolTip();
+    ToolTip mToolTipScaleRandomCheckBox = new ToolTip();
+    ToolTip mToolTipRotationRandomCheckBox = new ToolTip();
+    ToolTip mToolTipScaleMinTextBox = new ToolTip();
+    ToolTip mToolTipScaleMaxTextBox = new ToolTip();
+    ToolTip mToolTipHorizontalCheckBox = new ToolTip();
+    ToolTip mToolTipVerticalCheckBox = new ToolTip();
 
     #endregion // Common Member Variables
 
@@ -115,7 +115,7 @@ namespace AlviVex
     /// </summary>
     public void CommonDialogLoad()
     {
-      double internalRotation;
+      double uiRotation;
 
       mForm.Width = Properties.Settings.Default.Width;
       mForm.Height = Properties.Settings.Default.Height;
@@ -132,21 +132,21 @@ namespace AlviVex
 
       mToolTipCheckNone.SetToolTip(mForm.mCheckNonePictureBox, "Check None");
 
-      mToolTipExpandTree.SetToolTip(mForm.mTreeViewCollapsePictureBox, "Collapse the Family List tree view");
+      mToolTipCollapseTree.SetToolTip(mForm.mTreeViewCollapsePictureBox, "Collapse the Family List tree view");
 
-      mToolTipCollapseTree.SetToolTip(mForm.mTreeViewExpandPictureBox, "Expand the Family List tree view");
+      mToolTipExpandTree.SetToolTip(mForm.mTreeViewExpandPictureBox, "Expand the Family List tree view");
 
       String tooltip = "Enter one or more keywords (seperated by a comma) to filter the Family List by name.\nThe Family List will be updated after leaving textbox";
       mToolTipFilter.SetToolTip(mForm.mFilesFilterPictureBox, tooltip);
       mToolTipFilter.SetToolTip(mForm.mFilterTextBox, tooltip);
 
-      mToolTopRotationTextBox.SetToolTip(mForm.mRotationTextBox, "Specify a fixed rotation angle");
+      mToolTipRotationTextBox.SetToolTip(mForm.mRotationTextBox, "Specify a fixed rotation angle");
 
-      mToolTopRotationRandomCheckBox.SetToolTip(mForm.mRotationRandomCheckBox, "Check to enable random rotation angles");
+      mToolTipRotationRandomCheckBox.SetToolTip(mForm.mRotationRandomCheckBox, "Check to enable random rotation angles");
 
-      mToolTopHorizontalCheckBox.SetToolTip(mForm.mHorizontalCheckBox, "Randomly select either 0 or 180 degree rotation angle");
+      mToolTipHorizontalCheckBox.SetToolTip(mForm.mHorizontalCheckBox, "Randomly select either 0 or 180 degree rotation angle");
 
-      mToolTopVerticalCheckBox.SetToolTip(mForm.mVerticalCheckBox, "Randomly select either 90 or 270 degree rotation angle");
+      mToolTipVerticalCheckBox.SetToolTip(mForm.mVerticalCheckBox, "Randomly select either 90 or 270 degree rotation angle");
 
       mForm.mFilterClearPictureBox.Visible = false;
 
@@ -169,8 +169,8 @@ namespace AlviVex
       mForm.mHorizontalCheckBox.Checked = Properties.Settings.Default.RotationHorizontal;
       mForm.mVerticalCheckBox.Checked = Properties.Settings.Default.RotationVertical;
 
-      internalRotation = UnitUtils.ConvertFromInternalUnits(Properties.Settings.Default.Rotation, DisplayUnitType.DUT_DECIMAL_DEGREES);
-      mForm.mRotationTextBox.Text = String.Format("{0:0.##}", internalRotation);
+      uiRotation = UnitUtils.ConvertFromInternalUnits(Properties.Settings.Default.Rotation, DisplayUnitType.DUT_DECIMAL_DEGREES);
+      mForm.mRotationTextBox.Text = String.Format("{0:0.##}", uiRotation);
 
       mForm.mRotationRandomCheckBox_CheckedChanged(null, null);
 
@@ -335,19 +335,19 @@ namespace AlviVex
     public void CommonFormClosing()
     {
 
-      String strOption1;
+      String strRotation;
 
       Properties.Settings.Default.Width = mForm.Width;
       Properties.Settings.Default.Height = mForm.Height;
 
-      strOption1 = mForm.mRotationTextBox.Text.Trim();
-      if (!strOption1.Equals(""))
+      strRotation = mForm.mRotationTextBox.Text.Trim();
+      if (!strRotation.Equals(""))
       {
         double uiRotation = 0.0;
 
         try
         {
-          uiRotation = Convert.ToDouble(strOption1);
+          uiRotation = Convert.ToDouble(strRotation);
           Properties.Settings.Default.Rotation = UnitUtils.ConvertToInternalUnits(uiRotation, DisplayUnitType.DUT_DECIMAL_DEGREES);
         }
         catch { }
@@ -437,10 +437,10 @@ namespace AlviVex
       mVertical = mForm.mVerticalCheckBox.Checked;
       if (!mRotationRandom)
       {
-        String strOption1 = mForm.mRotationTextBox.Text.Trim();
-        if (strOption1.Equals("")) { MessageBox.Show("No Rotation specified", "Random Insert", MessageBoxButtons.OK, MessageBoxIcon.Exclamation); return false; }
+        String strRotation = mForm.mRotationTextBox.Text.Trim();
+        if (strRotation.Equals("")) { MessageBox.Show("No Rotation specified", "Random Insert", MessageBoxButtons.OK, MessageBoxIcon.Exclamation); return false; }
         mRotation = 0;
-        try { mRotation = Convert.ToDouble(strOption1); }
+        try { mRotation = Convert.ToDouble(strRotation); }
         catch { MessageBox.Show("Invalid Rotation specified", "Random Insert", MessageBoxButtons.OK, MessageBoxIcon.Exclamation); return false; }
         mRotation = UnitUtils.ConvertToInternalUnits(mRotation, DisplayUnitType.DUT_DECIMAL_DEGREES);
         Properties.Settings.Default.Rotation = mRotation;

@@ -135,7 +135,7 @@ namespace AlviVex
         }
 
         /// <summary>
-        /// Enables disables the rotation textbox when the user checks or uncehcks the mRandomRotationCheckBox
+        /// Enables disables the rotation textbox when the user checks or unchecks the mRotationRandomCheckBox
         /// </summary>
         public void mRotationRandomCheckBox_CheckedChanged(object sender, EventArgs e)
         {
@@ -158,7 +158,7 @@ namespace AlviVex
         }
 
         /// <summary>
-        /// Insert the blocks when the user clicks the mStartButton
+        /// Insert the blocks when the user clicks the mInsertBlocksButton
         /// </summary>
         private void mInsertBlocksButton_Click(object sender, EventArgs e)
         {
@@ -186,7 +186,7 @@ namespace AlviVex
         }
 
         /// <summary>
-        /// Uncheck All samples when the user clicks the mUncheckAllPictureBox
+        /// Uncheck All samples when the user clicks the mCheckNonePictureBox
         /// </summary>
         private void mCheckNonePictureBox_Click(object sender, EventArgs e)
         {
@@ -293,8 +293,7 @@ namespace AlviVex
         {
             // GetNodeAt returns null over empty space, so clicking below the last node clears the
             // selection.
-            TreeNode test = mFamilyTreeView.GetNodeAt(e.X, e.Y);
-            mFamilyTreeView.SelectedNode = test;
+            mFamilyTreeView.SelectedNode = mFamilyTreeView.GetNodeAt(e.X, e.Y);
         }
 
         /// <summary>
@@ -364,33 +363,33 @@ namespace AlviVex
         }
 
         /// <summary>
-        /// Looks for the first checked family node after a check changes
+        /// Looks for the first checked type node after a check changes
         /// </summary>
         public void mFamilyTreeView_AfterCheck(object sender, TreeViewEventArgs e)
         {
             bool theFoundChecked = false;
             // Walks levels 0, 1 and 2 in that order; only level-2 nodes have visible checkboxes,
             // so only they are tested.
-            foreach (TreeNode theManufacturerNode in mFamilyTreeView.Nodes)
+            foreach (TreeNode theCategoryNode in mFamilyTreeView.Nodes)
             {
-                foreach (TreeNode theCategoryNode in theManufacturerNode.Nodes)
+                foreach (TreeNode theFamilyNode in theCategoryNode.Nodes)
                 {
-                    foreach (TreeNode theFamilyNode in theCategoryNode.Nodes)
+                    foreach (TreeNode theTypeNode in theFamilyNode.Nodes)
                     {
-                        if (theFamilyNode.Checked == true)
+                        if (theTypeNode.Checked == true)
                         {
                             theFoundChecked = true;
                             break;
                         }
                     }
-                    // Carries the inner break out to the category loop; without it the walk would
-                    // go on to the next category.
+                    // Carries the inner break out to the family loop; without it the walk would
+                    // go on to the next family.
                     if (theFoundChecked)
                     {
                         break;
                     }
                 }
-                // Leaves the method at the first checked family; when nothing is checked, all
+                // Leaves the method at the first checked type; when nothing is checked, all
                 // three loops run to the end.
                 if (theFoundChecked)
                 {
