@@ -120,7 +120,7 @@ namespace AlviVex
       mForm.Width = Properties.Settings.Default.Width;
       mForm.Height = Properties.Settings.Default.Height;
 
-      mForm.Text = mForm.Text = mForm.Text + String.Format(" [{0} {1}]", Properties.Resources.Version, Properties.Resources.Date);
+      mForm.Text = mForm.Text + String.Format(" [{0} {1}]", Properties.Resources.Version, Properties.Resources.Date);
 
       //
       // initialize tooltip controls

@@ -68,10 +68,8 @@ namespace AlviVex
     {
       InsertCommon(); // Store orthogonal angles
 
-      System.Random rndCatalog;
-      rndCatalog = new System.Random();
-      System.Random rndRotateAngle;
-      rndRotateAngle = new System.Random();
+      System.Random rndCatalog = new System.Random();
+      System.Random rndRotateAngle = new System.Random();
 
       int insertCount = 0;
 
@@ -211,9 +209,8 @@ namespace AlviVex
           if (fi != null)
           {
             LocationPoint lp = fi.Location as LocationPoint;
-            XYZ pt = new XYZ(lp.Point.X, lp.Point.Y, lp.Point.Z);
             XYZ uz = new XYZ(0, 0, 1);
-            Line axis = Line.CreateUnbound(pt, uz);
+            Line axis = Line.CreateUnbound(lp.Point, uz);
 
             using (Transaction t = new Transaction(mDoc,
               "Rotate Family Instance"))

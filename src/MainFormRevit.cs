@@ -211,9 +211,6 @@ namespace AlviVex
         /// </summary>
         private void mFamilyTreeView_DrawNode(object sender, DrawTreeNodeEventArgs e)
         {
-            //get the bounds
-            System.Drawing.Rectangle theBounds = e.Node.Bounds;
-
             //replace the top 2 levels
             if (e.Node.Level == 0 || e.Node.Level == 1)
             {
@@ -230,13 +227,7 @@ namespace AlviVex
         /// </summary>
         private System.Windows.Media.Color ConvertColorType(System.Drawing.Color color)
         {
-            byte alpha = System.Convert.ToByte(color.A);
-            byte red = System.Convert.ToByte(color.R);
-            byte green = System.Convert.ToByte(color.G);
-            byte blue = System.Convert.ToByte(color.B);
-
-            System.Windows.Media.Color mc = System.Windows.Media.Color.FromArgb(alpha, red, green, blue);
-            return mc;
+            return System.Windows.Media.Color.FromArgb(color.A, color.R, color.G, color.B);
         }
 
         /// <summary>
@@ -254,7 +245,7 @@ namespace AlviVex
                 TreeViewExtensions.HideCheckBox(e.Node);
 
                 //the bounds
-                theStringRectangle = new System.Drawing.Rectangle(e.Bounds.X, e.Bounds.Y, e.Bounds.Width, e.Bounds.Height);
+                theStringRectangle = e.Bounds;
             }
             else
             {
@@ -376,7 +367,7 @@ namespace AlviVex
                 {
                     foreach (TreeNode theTypeNode in theFamilyNode.Nodes)
                     {
-                        if (theTypeNode.Checked == true)
+                        if (theTypeNode.Checked)
                         {
                             theFoundChecked = true;
                             break;
