@@ -26,7 +26,7 @@ namespace AlviVex
     /// </summary>
     public class MainFormRevit : System.Windows.Forms.Form
     {                       
-        //tells me what the filter was for the last BuildFamilyTree run
+        //tells me what the filter was for the last BuildInsertList run
         private string mFilterForLastTreeBuild;
         
         //my reference to my code for this application
